@@ -33,6 +33,7 @@ public class MyAdClony : MonoBehaviour
             else
             {
                 IsAdInitialized = true;
+                RequestAd();
             }
         };
 
@@ -66,6 +67,7 @@ public class MyAdClony : MonoBehaviour
         {
             Debug.Log("AdColony.Ads.OnClosed called, expired: " + ad_.Expired);
             IsAdAvailable = false;
+            RequestAd();
         };
 
         // this event is fired when an Ad expires

@@ -39,7 +39,7 @@ public class StateLogo : MonoBehaviour
             {
                 if (!SaveGame.current.IsFirstPlayGame()) 
                 {
-                    Ads.Instance.RequestInterstitial();
+                    facebookAds.Instance.LoadInterstitial();
                 }
                 CallRequestAds = false;
             }
@@ -51,7 +51,7 @@ public class StateLogo : MonoBehaviour
 
             if (!SaveGame.current.IsFirstPlayGame()) 
             {
-                Ads.Instance.ShowInterstitialNotLoadAgain();
+                facebookAds.Instance.ShowInterstitial();
             }
             MyEvent.GetInstance().OnChangeState(MainGame._STATE_LOADINGLOGO);
         }

@@ -365,6 +365,7 @@ public class cActor : MonoBehaviour
         _enegy = enegy;
         UpdateBarBlood();
         LoadAni(anim);
+        AllGame.current._listEnemy.Add(this);
     }
 
     public void SetUpPlayer(int style)
@@ -385,6 +386,7 @@ public class cActor : MonoBehaviour
         _type = style;
         UpdateBarBlood();
         LoadAniPlayer(style);
+        AllGame.current._listPlayer.Add(this);
     }
 
     public void SetUpEnemyPlayer(int style)
@@ -406,6 +408,7 @@ public class cActor : MonoBehaviour
         _type = style;
         UpdateBarBlood();
         LoadAniPlayer(style);
+        AllGame.current._listEnemy.Add(this);
     }
 
     public int GetInforEnemy(int level, int type)
