@@ -44,6 +44,10 @@ public class ShopTests : SceneTest
         Assert.Equal(1000, Game._Coin.Get());
         Assert.False(IAP_COIN1.instance.gameObject.activeSelf);
         Assert.Equal(MainGame._STATE_IAP_CASH, State);
+        Run("wait 2.9");
+        Assert.True(GameObject.Find("TextDialog"));
+        Run("wait 0.2");
+        Assert.False(GameObject.Find("TextDialog"));
     }
 
     [Theory]

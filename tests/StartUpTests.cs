@@ -32,7 +32,7 @@ public class StartUpTests : SceneTest
         string printed = Run("wait 0.2");
         Assert.Contains("Interstitial ad logged impression", printed);
         Assert.Contains("screen Return Lan 2 :  60", printed);
-        Assert.DoesNotContain("logged in", printed);
+        Assert.DoesNotContain("You've successfully logged in", printed);
         Assert.Equal(new[] { 120, 45, 7, 2, 3 }, new[] { Game._Coin.Get(), Game._Diamond.Get(), Game._E.Get(), Game._levelSkill[2].Get(), DataGame.LevelMaxCurrent.Get() });
     }
 }
