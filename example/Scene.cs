@@ -84,6 +84,7 @@ public static class Scene
             skills[i].AddComponent<Skill>();
         }
         Make("PoolSkill").AddComponent<PoolSkill>()._prefabs = skills;
+        Engine.Wake();
     }
 
     static GameObject Make(string name, Transform parent = null, float x = 0, float y = 0, bool active = true)

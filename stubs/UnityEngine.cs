@@ -33,16 +33,20 @@ namespace UnityEngine
         // the mouse at a screen point, pressed or not: a press, a drag or a release in the next frame
         public static void Mouse(Vector3 screen, bool pressed) { Input.Set(screen, pressed); }
 
-        // one frame: the scene wakes on the first; Start where due, Update, coroutines, then SDK callbacks
+        // the scene wakes, as Unity loads it: Awake, then OnEnable, of its active objects' behaviours
+        public static void Wake()
+        {
+            if (_running) return;
+            _running = true;
+            foreach (GameObject g in All) g.Refresh();
+        }
+
+        // one frame: the scene wakes on the first if it hasn't; Start where due, Update, coroutines, then SDK callbacks
         public static void Frame()
         {
             List<Action> due = _later;
             _later = new List<Action>();
-            if (!_running)
-            {
-                _running = true;
-                foreach (GameObject g in All) g.Refresh();
-            }
+            Wake();
             _frame++;
             Time.deltaTime = Step * Time.timeScale;
             _time += Time.deltaTime;

@@ -35,6 +35,17 @@ public class AdsTests : SceneTest
     }
 
     [Fact]
+    public void AppLovinAdUpBeforeTheFirstFrameHoldsTheLogoUntilItCloses()
+    {
+        Run("send AppLovin onAppLovinEventReceived DISPLAYEDINTER");
+        Assert.Equal(0, State);
+        Run("wait 7");
+        Assert.Equal(0, State);
+        Run("send AppLovin onAppLovinEventReceived HIDDENINTER", "wait 7");
+        Assert.Equal(3, State);
+    }
+
+    [Fact]
     public void FacebookInitializesLogsInAndOutAndInvites()
     {
         typeof(FB).GetProperty("IsInitialized").SetValue(null, false);
