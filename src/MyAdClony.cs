@@ -103,6 +103,7 @@ public class MyAdClony : MonoBehaviour
     //Video finnish
     void VideoFinnish(string zoneId, bool success, string name, int amount)
     {
+        if (!success) return;
         if (state == 0)
         {
             VideoGold.instace.BonusVideo();

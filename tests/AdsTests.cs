@@ -10,6 +10,8 @@ public class AdsTests : SceneTest
         Assert.DoesNotContain("video", Run("tap VideoGold"));
         Assert.Equal(0, Game._Coin.Get());
         Run("wait 0.1");
+        ((System.Action<string, bool, string, int>)typeof(AdColony.Ads).GetField("OnRewardGranted", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null))("zone", false, "", 0);
+        Assert.Equal(0, Game._Coin.Get());
         string printed = Run("tap VideoGold", "wait 0.1");
         Assert.Contains("Get free 500 Gold!", printed);
         Assert.Contains("text TextCoin: 500", printed);
