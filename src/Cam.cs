@@ -11,7 +11,7 @@ public class Cam : MonoBehaviour
     void Start()
     {
         float targetaspect = 16.0f / 9.0f; ;
-        float windowaspect = (float)Screen.width / (float)Screen.height;
+        float windowaspect = (float)Screen.width / Screen.height;
 
         if(windowaspect > 1.4f)
         {

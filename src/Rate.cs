@@ -91,7 +91,7 @@ public class Rate : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
-            Vector2 vec = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            Vector2 vec = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             selected = (Physics2D.OverlapPointNonAlloc(vec, hit) >= 1) ? hit[0].gameObject : selected;
             checkGameObject(selected);
             if (selected)

@@ -139,7 +139,7 @@ public class facebookAds : MonoBehaviour
     {
         if (result.Error == null)
         {
-            Debug.Log("Hi there, " + ((IDictionary<string, object>)result.ResultDictionary)["first_name"]);
+            Debug.Log("Hi there, " + result.ResultDictionary["first_name"]);
         }
         else
         {
