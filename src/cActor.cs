@@ -269,8 +269,7 @@ public class cActor : MonoBehaviour
                 
                 if (_rangeAtt < 4)
                 {
-                    cActor ta = _target.GetComponent<cActor>();
-                    ta.DamgeBlood(_dame);
+                    _target.DamgeBlood(_dame);
                 }
                 else
                 {
@@ -473,8 +472,7 @@ public class cActor : MonoBehaviour
         Vector3 pos = transform.position;
         pos.z = 0;
         posTarget.z = 0;
-        float dis = (posTarget - pos).sqrMagnitude;
-        return dis;
+        return (posTarget - pos).sqrMagnitude;
     }
     public void SetStateAndAnimaton(int state)
     {
