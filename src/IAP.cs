@@ -143,15 +143,15 @@ public class IAP : MonoBehaviour
 
     public void UpdateTextIAP()
     {
-        GameObject _temp = GameObject.Find("IAPPack");
+        GameObject ListItemIAP = GameObject.Find("IAPPack");
         int _money = 0;
-        for(int i = 0; i < _temp.transform.childCount; i++) { 
-			_temp.transform.GetChild(i).GetChild(0).GetComponent<tk2dTextMesh>().text =DataGame.IAP_PACK_CASH[i][0];
-			_temp.transform.GetChild(i).GetChild(0).GetComponent<tk2dTextMesh>().Commit();
+        for(int i = 0; i < ListItemIAP.transform.childCount; i++) { 
+			ListItemIAP.transform.GetChild(i).GetChild(0).GetComponent<tk2dTextMesh>().text =DataGame.IAP_PACK_CASH[i][0];
+			ListItemIAP.transform.GetChild(i).GetChild(0).GetComponent<tk2dTextMesh>().Commit();
             if (int.TryParse(DataGame.IAP_PACK_CASH[i][1], out _money))
             {
-                _temp.transform.GetChild(i).GetChild(1).GetComponent<tk2dTextMesh>().text = _money.ToString("#,#") + " "+ DataGame.IAP_NAME_ITEM;
-                _temp.transform.GetChild(i).GetChild(1).GetComponent<tk2dTextMesh>().Commit();
+                ListItemIAP.transform.GetChild(i).GetChild(1).GetComponent<tk2dTextMesh>().text = _money.ToString("#,#") + " "+ DataGame.IAP_NAME_ITEM;
+                ListItemIAP.transform.GetChild(i).GetChild(1).GetComponent<tk2dTextMesh>().Commit();
             }
         }
     }
